@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Enemy that moves to a set point once the target passes it by more than Distance, and kills on
+/// contact.
+/// </summary>
+public class Spiter1 : MonoBehaviour {
+
+	public float Distance;
+	public Transform Target;
+	public Transform Spiter1Target;
+	public Transform Spiter1Home;
+	private Animator _animator;
+	private Rigidbody2D _rigidbody2D;
+	private bool _isTriggered;
+
+	// Use this for initialization
+	void Start () {
+		_animator = GetComponent<Animator> ();
+		_rigidbody2D = GetComponent<Rigidbody2D> ();
+		_isTriggered = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The flag makes the move start only once.
+		if (!_isTriggered) {
+			float _distance = Target.transform.position.x - transform.position.x;
+			if(_distance > Distance){
+				_isTriggered = true;
+				StartCoroutine("GoToTarget");
+			}
+		}
+	}
+
+	public IEnumerator GoToTarget(){
+		_animator.SetTrigger ("move");
+		int sec = 30;
+		Vector3 start = transform.position;
+		for (int i = 0; i < sec; i++) {
+			// The last step is at i of 29, so it ends about 1/30 short of the target.
+			float x = Mathf.Lerp(start.x,Spiter1Target.position.x,(float)i/sec);
+			float y = Mathf.Lerp(start.y,Spiter1Target.position.y,(float)i/sec);
+			transform.position = new Vector3(x,y,transform.position.z);
+			yield return null;
+		}
+		_animator.SetTrigger ("idle");
+	}
+
+	public void GoToHome(){
+	}
+
+	void OnCollisionEnter2D(Collision2D coll){
+		if (coll.gameObject.tag == "Player") {
+			coll.gameObject.GetComponent<PlayerController>().KillPlayer();
+		}
+	}
+}

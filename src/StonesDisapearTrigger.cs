@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes itself on player contact and adds XForce to the player's Force.
+/// </summary>
+public class StonesDisapearTrigger : MonoBehaviour {
+
+	public int XForce;
+
+	void OnCollisionEnter2D (Collision2D coll) {
+		if (coll.gameObject.tag == "Player") {
+			// Does not change the force already applied, since PlayerController copies Force only
+			// at start.
+			coll.gameObject.GetComponent<PlayerController>().Force.x +=XForce;
+			Destroy(gameObject);
+		}
+	}
+}
