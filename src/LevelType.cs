@@ -1,0 +1,15 @@
+/// <summary>
+/// Levels of the level-select menu; the value is the level number.
+/// </summary>
+public enum LevelType {
+	Level1 = 1,
+	Level2 = 2,
+	Level3 = 3,
+	Level4 = 4,
+	Level5 = 5,
+	Level6 = 6,
+	Level7 = 7,
+	Level8 = 8,
+	Level9 = 9,
+	Level10 = 10
+}
