@@ -221,7 +221,7 @@ public class PlayerController : MonoBehaviour {
 		}
 
 		// Unlocks the next level: in level1 this writes level 2 as unlocked.
-		PlayerDataManager.GetInstance ().SetLevelUnLocked (_nextLevels [Application.loadedLevelName]-1);
+		PlayerDataManager.GetInstance ().SetLevelUnLocked (_nextLevels [Application.loadedLevelName]);
 
 		// After level10 this loads "level11", which must exist as a scene.
 		string level = "level" + _nextLevels [Application.loadedLevelName];

@@ -62,6 +62,8 @@ namespace UnityEngine {
 				foreach (Rigidbody2D body in Live<Rigidbody2D> ()) {
 					body.Move (dt);
 				}
+				// A coroutine started in this frame resumes from the next one.
+				List<Routine> routines = Routines.ToList ();
 				foreach (Routine invoke in Invokes.Where (i => i.Due <= Time.time).ToList ()) {
 					Invokes.Remove (invoke);
 					if (Runs (invoke.Owner)) {
@@ -79,7 +81,7 @@ namespace UnityEngine {
 						Call (behaviour, "Update", null);
 					}
 				}
-				foreach (Routine routine in Routines.ToList ()) {
+				foreach (Routine routine in routines) {
 					if (Routines.Contains (routine) && (!Runs (routine.Owner) || !routine.Body.MoveNext ())) {
 						Routines.Remove (routine);
 					}
