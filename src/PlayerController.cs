@@ -101,11 +101,6 @@ public class PlayerController : MonoBehaviour {
 		_nextLevels ["level9"] = 10;
 		_nextLevels ["level10"] = 11;
 
-		// Flight force is scaled from the inspector value at start, so later changes to Force have
-		// no effect on _force.
-		_force.x = Force.x * 1.2f;
-		_force.y = Force.y * 0.9f;
-
 		_rigidbody2D.gravityScale = 0.75f;
 	}
 	
@@ -137,6 +132,8 @@ public class PlayerController : MonoBehaviour {
 			if (_isKilled) {
 				return;
 			}
+			_force.x = Force.x * 1.2f;
+			_force.y = Force.y * 0.9f;
 			_rigidbody2D.AddForce (_force);
 			float angle = transform.rotation.eulerAngles.z;
 			// Tilt past 25 degrees either way is pushed back toward level; torque grows beyond 90

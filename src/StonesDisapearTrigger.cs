@@ -9,8 +9,6 @@ public class StonesDisapearTrigger : MonoBehaviour {
 
 	void OnCollisionEnter2D (Collision2D coll) {
 		if (coll.gameObject.tag == "Player") {
-			// Does not change the force already applied, since PlayerController copies Force only
-			// at start.
 			coll.gameObject.GetComponent<PlayerController>().Force.x +=XForce;
 			Destroy(gameObject);
 		}
