@@ -29,19 +29,19 @@ public class Spiter1 : MonoBehaviour {
 			float _distance = Target.transform.position.x - transform.position.x;
 			if(_distance > Distance){
 				_isTriggered = true;
-				StartCoroutine("GoToTarget");
+				StartCoroutine("GoToTarget", Spiter1Target);
 			}
 		}
 	}
 
-	public IEnumerator GoToTarget(){
+	public IEnumerator GoToTarget(Transform point){
 		_animator.SetTrigger ("move");
 		int sec = 30;
 		Vector3 start = transform.position;
 		for (int i = 0; i < sec; i++) {
-			// The last step is at i of 29, so it ends about 1/30 short of the target.
-			float x = Mathf.Lerp(start.x,Spiter1Target.position.x,(float)i/sec);
-			float y = Mathf.Lerp(start.y,Spiter1Target.position.y,(float)i/sec);
+			// The last step, at i of 29, lands on the point.
+			float x = Mathf.Lerp(start.x,point.position.x,(float)(i+1)/sec);
+			float y = Mathf.Lerp(start.y,point.position.y,(float)(i+1)/sec);
 			transform.position = new Vector3(x,y,transform.position.z);
 			yield return null;
 		}
@@ -49,6 +49,7 @@ public class Spiter1 : MonoBehaviour {
 	}
 
 	public void GoToHome(){
+		StartCoroutine("GoToTarget", Spiter1Home);
 	}
 
 	void OnCollisionEnter2D(Collision2D coll){

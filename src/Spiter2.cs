@@ -28,19 +28,19 @@ public class Spiter2 : MonoBehaviour {
 			float _distance = Target.transform.position.x - transform.position.x;
 			if(_distance > Distance){
 				_isTriggered = true;
-				StartCoroutine("GoToTarget");
+				StartCoroutine("GoToTarget", Spiter2Target);
 			}
 		}
 	}
 
-	public IEnumerator GoToTarget(){
+	public IEnumerator GoToTarget(Transform point){
 		_animator.SetTrigger ("move");
 		int sec = 30;
 		Vector3 start = transform.position;
 		for (int i = 0; i < sec; i++) {
-			// Over 30 frames; the final frame stops one step short, about 97% of the way.
-			float x = Mathf.Lerp(start.x,Spiter2Target.position.x,(float)i/sec);
-			float y = Mathf.Lerp(start.y,Spiter2Target.position.y,(float)i/sec);
+			// Over 30 frames; the final frame lands on the point.
+			float x = Mathf.Lerp(start.x,point.position.x,(float)(i+1)/sec);
+			float y = Mathf.Lerp(start.y,point.position.y,(float)(i+1)/sec);
 			transform.position = new Vector3(x,y,transform.position.z);
 			yield return null;
 		}
@@ -48,6 +48,7 @@ public class Spiter2 : MonoBehaviour {
 	}
 	
 	public void GoToHome(){
+		StartCoroutine("GoToTarget", Spiter2Home);
 	}
 	
 	void OnCollisionEnter2D(Collision2D coll){
