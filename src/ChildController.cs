@@ -19,6 +19,7 @@ public class ChildController : MonoBehaviour {
 	void Start () {
 
 		_rigidbody2D = GetComponent<Rigidbody2D> ();
+		_audioSource = GetComponent<AudioSource> ();
 		_maxYForce = 150;
 		_minYForce = 80;
 		_minJumpTime = 5;
@@ -43,6 +44,7 @@ public class ChildController : MonoBehaviour {
 	}
 
 	void CallMaMa(){
+		_audioSource.Play ();
 	}
 
 	void ResetAnimator(){
