@@ -307,7 +307,7 @@ public class GameTests {
 	[Fact]
 	public void StonesDropWhenPassedOrTouchedAndBreakOnTheirPlatform () {
 		GameObject target = Thing ("Target");
-		GameObject passed = Thing ("Stone", 0);
+		GameObject passed = Thing ("Stone");
 		StoneDistanceTrigger drop = passed.AddComponent<StoneDistanceTrigger> ();
 		passed.AddComponent<Rigidbody2D> ();
 		drop.Distance = 2;
