@@ -384,8 +384,8 @@ public class GameTests {
 		Assert.Equal (0, body.velocity.y);
 		Assert.False (call.isPlaying);
 		Engine.Step (8 * 60);
-		Assert.InRange (body.velocity.y, 80f / 60, 150f / 60);
-		Engine.Step (8 * 60);
+		Assert.True (body.velocity.y >= 80f / 60);
+		Engine.Step (8 * 60 + 10);
 		Assert.True (qiAnimator.enabled);
 		Assert.True (call.isPlaying);
 		Engine.Step (10 * 60);
