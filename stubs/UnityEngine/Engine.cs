@@ -24,9 +24,7 @@ namespace UnityEngine {
 		internal record Routine (MonoBehaviour Owner, string Name, IEnumerator Body, float Due);
 
 		public static void Reset () {
-			Objects.Clear ();
-			Routines.Clear ();
-			Invokes.Clear ();
+			Clear ();
 			Played.Clear ();
 			PlayerPrefs.DeleteAll ();
 			Time.timeScale = 1;
@@ -37,11 +35,15 @@ namespace UnityEngine {
 		}
 
 		public static void Load (string scene) {
+			Clear ();
+			Application.loadedLevelName = scene;
+			Scenes [scene] ();
+		}
+
+		private static void Clear () {
 			Objects.Clear ();
 			Routines.Clear ();
 			Invokes.Clear ();
-			Application.loadedLevelName = scene;
-			Scenes [scene] ();
 		}
 
 		public static GameObject Find (string name) {
