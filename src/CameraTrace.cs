@@ -12,6 +12,7 @@ public class CameraTrace : MonoBehaviour {
 		_deltaPosition.x = Target.position.x - transform.position.x;
 		_deltaPosition.y = 0;
 		_deltaPosition.z = 0;
+		_xPos = transform.position.x;
 	}
 
 	void Update () {

@@ -349,14 +349,15 @@ public class GameTests {
 
 	[Fact]
 	public void CameraFollowsWithoutScrollingBackAndLayersFollowX () {
-		GameObject target = Thing ("Target", 2);
-		GameObject camera = Thing ("Camera", 0, 1);
+		GameObject target = Thing ("Target");
+		GameObject camera = Thing ("Camera", -2, 1);
 		camera.AddComponent<CameraTrace> ().Target = target.transform;
 		GameObject layer0 = Thing ("Layer0", 0, 2);
 		layer0.AddComponent<Layer0Trace> ().Target = target.transform;
 		GameObject layer1 = Thing ("Layer1", 0, 3);
 		layer1.AddComponent<Layer1Trace> ().Target = target.transform;
 		Engine.Step ();
+		Assert.Equal (-2f, camera.transform.position.x);
 		target.transform.position = new Vector3 (10, 0, 0);
 		Engine.Step ();
 		Assert.Equal ((8f, 1f), (camera.transform.position.x, camera.transform.position.y));
