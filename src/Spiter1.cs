@@ -36,12 +36,12 @@ public class Spiter1 : MonoBehaviour {
 
 	public IEnumerator GoToTarget(Transform point){
 		_animator.SetTrigger ("move");
-		int sec = 30;
+		int frames = 30;
 		Vector3 start = transform.position;
-		for (int i = 0; i < sec; i++) {
+		for (int i = 0; i < frames; i++) {
 			// The last step, at i of 29, lands on the point.
-			float x = Mathf.Lerp(start.x,point.position.x,(float)(i+1)/sec);
-			float y = Mathf.Lerp(start.y,point.position.y,(float)(i+1)/sec);
+			float x = Mathf.Lerp(start.x,point.position.x,(float)(i+1)/frames);
+			float y = Mathf.Lerp(start.y,point.position.y,(float)(i+1)/frames);
 			transform.position = new Vector3(x,y,transform.position.z);
 			yield return null;
 		}
