@@ -39,7 +39,7 @@ public class PlayerController : MonoBehaviour {
 	private AudioSource _audioSourceSand;
 	private Dictionary<string,int> _nextLevels = new Dictionary<string,int>();
 	
-	private float _xyRadio = 0.85f;
+	private float _xyRatio = 0.85f;
 
 	// Use this for initialization
 	void Start () {
@@ -110,14 +110,14 @@ public class PlayerController : MonoBehaviour {
 			IsStart = true;
 
 			// A tap in the bottom strip of 15% height and right 15% width quits.
-			if(Input.mousePosition.y < Screen.height * (1-_xyRadio)){
-				if(Input.mousePosition.x > Screen.width * _xyRadio){
+			if(Input.mousePosition.y < Screen.height * (1-_xyRatio)){
+				if(Input.mousePosition.x > Screen.width * _xyRatio){
 					Application.Quit();
 				}
 			}
 
-			if(Input.mousePosition.y < Screen.height * (1-_xyRadio)){
-				if(Input.mousePosition.x < Screen.width * (1-_xyRadio)){
+			if(Input.mousePosition.y < Screen.height * (1-_xyRatio)){
+				if(Input.mousePosition.x < Screen.width * (1-_xyRatio)){
 					// Bottom-left corner toggles pause; this tap still sets IsStart and applies
 					// force.
 					if((int)Time.timeScale == 0){
