@@ -24,7 +24,7 @@ public class LevelUIController : MonoBehaviour {
 			_button.GetComponent<Image>().color = color;
 		}
 
-		Image.GetComponent<Image>().color = color;
+		Image.color = color;
 		StartCoroutine ("FadeInCoroutine");
 	}
 
@@ -37,7 +37,7 @@ public class LevelUIController : MonoBehaviour {
 			foreach(Button button in Buttons){
 				button.GetComponent<Image>().color += deltaColor;
 			}
-			Image.GetComponent<Image>().color += deltaColor;
+			Image.color += deltaColor;
 			yield return null;
 		}
 
@@ -59,7 +59,7 @@ public class LevelUIController : MonoBehaviour {
 			foreach(Button button in Buttons){
 				button.GetComponent<Image>().color -= deltaColor;
 			}
-			Image.GetComponent<Image>().color -= deltaColor;
+			Image.color -= deltaColor;
 			yield return null;
 		}
 		
