@@ -184,8 +184,8 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Destroys physics parts so the body stops moving or colliding; presumably called from the
-	/// death animation.
+	/// Destroys physics parts so the body stops moving or colliding; called from the death
+	/// animation.
 	/// </summary>
 	public void IsKilled(){
 		_isKilled = true;
@@ -236,7 +236,6 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		// Reloads the current scene after the fade to black.
-		string level = Application.loadedLevelName;
-		Application.LoadLevel (level);
+		Application.LoadLevel (Application.loadedLevelName);
 	}
 }
